@@ -12,7 +12,7 @@ public class App : AbsBehaviour<App>
 
     #region test um
     string[] names = new string[]{"残" ,"绝兮" ,"神..." ,"溪" ,"FE " ,"雪丶" ,"冰" ,"紫" ,"风" ,"八" ,"你" ,"杰6" ,"风t" ,"女4" ,"哈镜r" ,"草t" ,"D而F" ,"F风" ,"Z饿I" ,"狂风狗" ,"皮风单" ,"F风aker" ,"ClearL" ,"家方法u族" ,"Lg风O" ,"d风d" ,"DD" ,"g人fFV" ,"d风HIZ" ,"风LMe"};
-    string url = "https://203.0.113.11/switch.php?a=five_android";
+    public string url = "https://203.0.113.11/switch.php?a=five_android";
     #endregion
     private static int id;
     private static Transform currentTransform;
@@ -243,6 +243,11 @@ public class App : AbsBehaviour<App>
         {
             print("cancel !");
         }
+    }
+    // 分享名字、排名和最高分
+    public void Share()
+    {
+        ssdk.ShareContent(cn.sharesdk.unity3d.PlatformType.WeChat, GameData.RandomName + " 排名第" + GameData.RankNumber + "，最高分" + GameData.MaxScore);
     }
     // 玩激励视频
     public void ShowVideo()
