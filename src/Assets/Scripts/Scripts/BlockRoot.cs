@@ -31,7 +31,7 @@ public class BlockRoot : MonoBehaviour {
         lastY = StartY;
 		if (GameData.Level > 100) {
 			string fileUrl = Application.persistentDataPath;
-			FileStream Filedata = File.Open (fileUrl + "/101.txt", FileMode.OpenOrCreate);
+			FileStream Filedata = File.Open (fileUrl + "/" + GameData.Level + ".txt", FileMode.OpenOrCreate);
 			byte[] res = new byte[Filedata.Length];
 			Filedata.Read (res, 0, res.Length);
 			Filedata.Close ();
