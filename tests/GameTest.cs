@@ -23,6 +23,14 @@ public abstract class GameTest
         Host.Wait(Host.FrameTime);
     }
 
+    /// 从主菜单进入无尽模式
+    protected static void StartEndless()
+    {
+        Start("menu_main");
+        Host.Click("Canvas/Loop", "MenuMgr.ToLoopScene");
+        Host.Wait(0.5f);
+    }
+
     protected static void Frame()
     {
         Host.Wait(Host.FrameTime);

@@ -26,7 +26,7 @@ public class JobTests : GameTest
     {
         string prefs = Path.Combine(Application.persistentDataPath, "prefs.json");
         File.Delete(prefs);
-        Start("menu_main");
+        Assert.Contains("sdk showBanner", Output(() => Start("menu_main")));
         Assert.Equal(3000, GameData.RankNumber);
         Assert.NotEqual("无状态", GameData.RandomName);
         Host.Click("Canvas/Levels", "MenuMgr.ToLevels");
@@ -36,6 +36,9 @@ public class JobTests : GameTest
         Assert.Single(Engine.Objects, go => go.name == "App" && go.transform.parent == null);
         Engine.Broadcast("OnApplicationFocus", false);
         Assert.Contains("ranknumber", File.ReadAllText(prefs));
+        File.Delete(prefs);
+        Host.Quit();
+        Assert.True(File.Exists(prefs));
     }
 
     [Fact]
@@ -46,8 +49,7 @@ public class JobTests : GameTest
         Assert.True(GameData.IsMute);
         Assert.True(Active("Canvas/Music/Img_Close"));
         Assert.False(Active("Canvas/Music/Img_Open"));
-        Host.Click("Canvas/Loop", "MenuMgr.ToLoopScene");
-        Host.Wait(0.5f);
+        StartEndless();
         Assert.DoesNotContain("PlayClipAtPoint", Output(TapBlock));
         GameData.IsMute = false;
         Assert.Contains("PlayClipAtPoint pop", Output(TapBlock));
@@ -56,9 +58,8 @@ public class JobTests : GameTest
     [Fact]
     public void EndlessModeScoresPicksStarsAndEndsOffTheSide()
     {
-        Start("menu_main");
-        Host.Click("Canvas/Loop", "MenuMgr.ToLoopScene");
-        Host.Wait(0.5f);
+        GameData.Tages = 4;
+        StartEndless();
         Assert.Equal("scene_play", Engine.Scene);
         TapBlock();
         Assert.Equal(5, GameData.Score);
@@ -69,10 +70,16 @@ public class JobTests : GameTest
         Host.Move("Six", 0f, -20f);
         Host.Wait(0.5f);
         Assert.Equal(1, GameData.Star);
-        Host.Move("Six", 5f, -20f);
-        Frame();
+        string output = Output(() =>
+        {
+            Host.Move("Six", 5f, -20f);
+            Frame();
+        });
         Assert.Equal(0f, Camera.main.backgroundColor.r);
-        Assert.Equal(1, GameData.Tages);
+        Assert.Equal(5, GameData.Tages);
+        Assert.Contains("sdk showappstore", output);
+        Assert.Contains("sdk showInterstit", output);
+        Assert.Contains("JSData Fail 失败 0", output);
         Host.Wait(3.1f);
         Assert.Equal("menu_main", Engine.Scene);
     }
@@ -203,9 +210,7 @@ public class JobTests : GameTest
     [Fact]
     public void PauseStopsTimeAndRefusesTaps()
     {
-        Start("menu_main");
-        Host.Click("Canvas/Loop", "MenuMgr.ToLoopScene");
-        Host.Wait(0.5f);
+        StartEndless();
         Assert.Contains("sdk showInterstit", Output(() => Host.Click("Canvas/PausePanel", "GameObject.SetActive", "true")));
         Assert.Equal(0f, Time.timeScale);
         TapBlock();
