@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     public const string SwitchUrl = "http://127.0.0.1:8080/switch.php?a=five_android";
-    public const int SkinCount = 12;
+    private const int SkinCount = 12;
     private static GameObject prefabs;
 
     public static void Register()
