@@ -60,6 +60,15 @@ public static class Scenes
         return go;
     }
 
+    // 粒子预制体，一秒后自行销毁
+    private static GameObject Particles(string name)
+    {
+        GameObject go = Prefab(Go(name));
+        go.AddComponent<ParticleSystem>();
+        go.AddComponent<ParticleControl>();
+        return go;
+    }
+
     private static GameObject Inactive(GameObject go)
     {
         go.SetActive(false);
@@ -158,9 +167,7 @@ public static class Scenes
 
     private static void Play(bool ai)
     {
-        GameObject ps = Prefab(Go("Ps"));
-        ps.AddComponent<ParticleSystem>();
-        ps.AddComponent<ParticleControl>();
+        GameObject ps = Particles("Ps");
         GameObject up5 = Prefab(Go("Up5"));
         up5.AddComponent<Text>().text = "+5";
         up5.AddComponent<FiveAnim>();
@@ -258,9 +265,7 @@ public static class Scenes
         six.inside = Img("inside", skin);
         six.priceTxt = Label("price", skin);
 
-        GameObject effect = Prefab(Go("UnlockEffect"));
-        effect.AddComponent<ParticleSystem>();
-        effect.AddComponent<ParticleControl>();
+        GameObject effect = Particles("UnlockEffect");
         GameObject tip = Prefab(Go("SelectTip"));
         tip.AddComponent<Text>().text = "已选择";
         tip.AddComponent<DispearDelay>();
