@@ -217,7 +217,7 @@ public static class Scenes
         root.Ac = new AudioClip { name = "pop" };
         root.LvStar = lvStar.transform;
 
-        GameObject cam = Go("Main Camera", null, 0f, -4f);
+        GameObject cam = Go("Main Camera");
         cam.transform.localPosition = new Vector3(0f, -4f, -10f);
         cam.AddComponent<Camera>().orthographicSize = 8f;
         FollowSix follow = cam.AddComponent<FollowSix>();
