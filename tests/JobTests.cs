@@ -208,6 +208,29 @@ public class JobTests : GameTest
     }
 
     [Fact]
+    public void ChallengeLeftJustAfterItsLossDoesNotDisturbTheNextOne()
+    {
+        Challenge();
+        Host.Move("Six", -5f, 0f);
+        Frame();
+        Host.Click("Canvas/Result/Back", "FollowSix.Back");
+        Frame();
+        Host.Click("Canvas/Battle", "MenuMgr.toBattle");
+        Frame();
+        Host.Click("Canvas/rankUI/Challenge/challenge5/RankBtn", "RankListManager.openScence");
+        Host.Wait(3f);
+        Assert.Equal(0, App.inst.state);
+        Assert.True(Active("Canvas/flow/Player"));
+        for (int i = 0; i < 5; i++)
+        {
+            TapBlock();
+        }
+        Host.Wait(3.5f);
+        Assert.Equal(1, App.inst.state);
+        Assert.Equal("4", Text("Canvas/flow/Step"));
+    }
+
+    [Fact]
     public void PauseStopsTimeAndRefusesTaps()
     {
         StartEndless();

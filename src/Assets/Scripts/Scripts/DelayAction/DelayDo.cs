@@ -41,9 +41,12 @@ public class DelayDo : MonoBehaviour
     /// <param name="name"></param>
     public static void DeleteDelayDo(string name)
     {
-        if (_nameAndInfoMapping.ContainsKey(name))
+        foreach (var pair in _nameAndInfoMapping)
         {
-            _nameAndInfoMapping[name].IsDelete = true;
+            if (pair.Key == name || pair.Value.Name == name)
+            {
+                pair.Value.IsDelete = true;
+            }
         }
     }
 
@@ -142,8 +145,8 @@ public class DelayDoInfo
     {
         if (Time.realtimeSinceStartup > _startTime + _delayTime && _alreadyRunTimes < _runTimes)
         {
-            _action();
             _alreadyRunTimes++;
+            _action();
             _startTime = Time.realtimeSinceStartup;
         }
     }
