@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 
 public static class Program
 {
@@ -15,7 +16,7 @@ public static class Program
                     break;
                 }
             }
-            catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is NullReferenceException)
+            catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is NullReferenceException || e is InvalidCastException || e is OverflowException || e is TargetException)
             {
                 Console.WriteLine("bad command: " + line + " (" + e.Message + ")");
             }

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -81,5 +84,22 @@ public class RuleTests : GameTest
         Assert.Equal("当前的名次小于2，不能进行操作", Text("Canvas/Tip"));
         Host.Wait(0.6f);
         Assert.False(Active("Canvas/Tip"));
+    }
+
+    [Fact]
+    public void HostTellsABadClickAndGoesOn()
+    {
+        TextReader input = Console.In;
+        Console.SetIn(new StringReader("click Canvas/VideoAd GameObject.SetActive\nclick Canvas/VideoAd SkinsMgr.OnBack\nclick Canvas/VideoAd PlayerAIRobot.flowGet 9999999999\nshow\n"));
+        try
+        {
+            string output = Output(() => Program.Main(new[] { "menu_main" }));
+            Assert.Equal(3, Regex.Matches(output, "bad command").Count);
+            Assert.Contains("scene menu_main", output);
+        }
+        finally
+        {
+            Console.SetIn(input);
+        }
     }
 }
