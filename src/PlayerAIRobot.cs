@@ -106,7 +106,7 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
     {
         
         Debug.Log("执行的状态" + App.inst.state);
-        setGam();
+        setGameObjects();
         suspend.GetComponent<Text>().text = "暂停操作 等待判定结果";
         suspendImages.SetActive(true);
         DelayDo.DelayDoWithTime("delaSucc", delaSucc, 3);
@@ -131,7 +131,7 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
 
     public void delaSucc()
     {
-        setGam();
+        setGameObjects();
         if (App.inst.gameovers == true)
         {
             return;
@@ -181,7 +181,7 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
     public void aiOperation(int state)
     {
         DelayDo.DeleteDelayDo("aiClicks");
-        setGam();
+        setGameObjects();
         getBlockItemFunction(getBlockItem);
         i = 0;
         s = 0;
@@ -241,7 +241,7 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
     }
 
     //给变量赋值
-    public void setGam()
+    public void setGameObjects()
     {
         suspend = App.inst.GoAI_1;
         suspendImages = App.inst.GoAI_2;

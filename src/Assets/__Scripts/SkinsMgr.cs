@@ -120,7 +120,7 @@ public class SkinsMgr : MonoBehaviour
             Debug.Log("dd");
             text.SetActive(true);
             text.transform.GetComponent<Text>().text = "排名不能为0";
-            DelayDo.DelayDoWithTime("setgam", setgam, 0.5f);
+            DelayDo.DelayDoWithTime("HideText", HideText, 0.5f);
 
         }
         else
@@ -131,13 +131,13 @@ public class SkinsMgr : MonoBehaviour
                 text.SetActive(true);
                 text.transform.GetComponent<Text>().text = "当前的名次小于101，不能进行操作";
                 GameData.RankNumber += 100;
-                DelayDo.DelayDoWithTime("setgam", setgam, 0.5f);
+                DelayDo.DelayDoWithTime("HideText", HideText, 0.5f);
 
             }
             else
             {
                 text.SetActive(true);
-                DelayDo.DelayDoWithTime("setgam", setgam, 0.5f);
+                DelayDo.DelayDoWithTime("HideText", HideText, 0.5f);
             }
         }
     }
@@ -148,7 +148,7 @@ public class SkinsMgr : MonoBehaviour
             Debug.Log("ss");
             text.SetActive(true);
             text.transform.GetComponent<Text>().text = "排名不能为0";
-            DelayDo.DelayDoWithTime("setgam", setgam, 0.5f);
+            DelayDo.DelayDoWithTime("HideText", HideText, 0.5f);
 
         }
         else
@@ -159,17 +159,17 @@ public class SkinsMgr : MonoBehaviour
                 text.SetActive(true);
                 text.transform.GetComponent<Text>().text = "当前的名次小于2，不能进行操作";
                 GameData.RankNumber += 1;
-                DelayDo.DelayDoWithTime("setgam", setgam, 0.5f);
+                DelayDo.DelayDoWithTime("HideText", HideText, 0.5f);
 
             }
             else
             {
                 text.SetActive(true);
-                DelayDo.DelayDoWithTime("setgam", setgam, 0.5f);
+                DelayDo.DelayDoWithTime("HideText", HideText, 0.5f);
             }
         }
     }
-    public void setgam()
+    public void HideText()
     {
         text.SetActive(false);
     }

@@ -99,7 +99,7 @@ public class FollowSix : MonoBehaviour {
 			UnityFind.FindTheChildNode(gos,"Loading").gameObject.SetActive(false);
 			UnityFind.FindTheChildNode(gos,"Again").gameObject.SetActive(false);
 			UnityFind.FindTheChildNode(gos,"Backs").gameObject.SetActive(false);
-			DelayDo.DelayDoWithTime ("ssss", ssss, 0.2f);
+			DelayDo.DelayDoWithTime ("ShowAgain", ShowAgain, 0.2f);
 		}
 		App.inst.OnPause ();
 		Assets.Plugins.JSDataSDK.JSData.inst.Fail ("失败",GameData.Level.ToString());
@@ -142,16 +142,16 @@ public class FollowSix : MonoBehaviour {
 		UnityFind.FindTheChildNode(gos,"SucText").gameObject.SetActive(false);
 		UnityFind.FindTheChildNode(gos,"Back").gameObject.SetActive(false);
 		UnityFind.FindTheChildNode(gos,"Again").gameObject.SetActive(false);
-		DelayDo.DelayDoWithTime ("延迟回调", sss, 3);
+		DelayDo.DelayDoWithTime ("延迟回调", Restart, 3);
 	}
-	public void sss()
+	public void Restart()
 	{
 		App.inst.effective=0;
 		App.type = false;
 		SceneManager.LoadScene("scene_playAI");
 		Debug.Log ("重新开始");
 	}
-	public void ssss()
+	public void ShowAgain()
 	{
 		UnityFind.FindTheChildNode(gos,"Again").gameObject.SetActive(true);
 	}
