@@ -36,7 +36,7 @@ public class MenuMgr : MonoBehaviour
 
     private void Start()
     {
-        if (App.suctype == true)
+        if (App.backToRank == true)
         {
             rankUI.SetActive(true);
         }
@@ -55,7 +55,7 @@ public class MenuMgr : MonoBehaviour
 
     public void ToLoopScene()
     {
-      App.type = false;
+      App.aiTurn = false;
 
         GameData.Level = 0;
         PlayerAIRobot.pattern = "Player";
@@ -63,7 +63,7 @@ public class MenuMgr : MonoBehaviour
     }
     public void toBattle()
     {
-        App.suctype = false;
+        App.backToRank = false;
         rankUI.SetActive(true);
     }
 

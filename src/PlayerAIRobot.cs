@@ -13,11 +13,11 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
     public GameObject getBolck;
     public GameObject flow;
 
-    List<GameObject> getBlockItems = new List<GameObject>();
-    List<GameObject> getBlockItem = new List<GameObject>();
+    List<GameObject> blockGroups = new List<GameObject>();
+    List<GameObject> blockItems = new List<GameObject>();
     public static string pattern = "Player";
-    int i;
-    int s;
+    int itemIdx;
+    int clickCnt;
 
     void Awake()
     {
@@ -25,7 +25,7 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
         DelayDo.DeleteDelayDo("delaSucc");
         Debug.Log("dddddddddddddddddddddd");
         App.inst.effective =0;
-        App.type = false;
+        App.aiTurn = false;
         suspendImage.SetActive(false);
         suspend.GetComponent<Text>().text = "该您操作了";
         startGame();
@@ -33,11 +33,11 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
 
     void Start()
     {
-        App.inst.GoAI_1 = suspend;
-        App.inst.GoAI_2 = suspendImages;
-        App.inst.GoAI_3 = suspendImage;
-        App.inst.GoAI_4 = getBolck;
-        App.inst.GoAI_5 = flow;
+        App.inst.GoAISuspend = suspend;
+        App.inst.GoAISuspendImages = suspendImages;
+        App.inst.GoAISuspendImage = suspendImage;
+        App.inst.GoAIBlockRoot = getBolck;
+        App.inst.GoAIFlow = flow;
         flowGet(1);
         StartCoroutine(getBlock());
     }
@@ -47,17 +47,17 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
         switch (state)
         {
             case 0:
-                UnityFind.FindTheChildNode(App.inst.GoAI_5, "Player").gameObject.SetActive(false);
-                UnityFind.FindTheChildNode(App.inst.GoAI_5, "Ai").gameObject.SetActive(true);
-                UnityFind.FindTheChildNode(App.inst.GoAI_5, "AIName").GetComponent<Text>().text = GameData.AIName;
-                UnityFind.FindTheChildNode(App.inst.GoAI_5, "PalyerName").GetComponent<Text>().text = GameData.RandomName;
+                UnityFind.FindTheChildNode(App.inst.GoAIFlow, "Player").gameObject.SetActive(false);
+                UnityFind.FindTheChildNode(App.inst.GoAIFlow, "Ai").gameObject.SetActive(true);
+                UnityFind.FindTheChildNode(App.inst.GoAIFlow, "AIName").GetComponent<Text>().text = GameData.AIName;
+                UnityFind.FindTheChildNode(App.inst.GoAIFlow, "PalyerName").GetComponent<Text>().text = GameData.RandomName;
                 Debug.Log("机器人操作");
                 break;
             case 1:
-                UnityFind.FindTheChildNode(App.inst.GoAI_5, "Ai").gameObject.SetActive(false);
-                UnityFind.FindTheChildNode(App.inst.GoAI_5, "Player").gameObject.SetActive(true);
-                UnityFind.FindTheChildNode(App.inst.GoAI_5, "AIName").GetComponent<Text>().text = GameData.AIName;
-                UnityFind.FindTheChildNode(App.inst.GoAI_5, "PalyerName").GetComponent<Text>().text = GameData.RandomName;
+                UnityFind.FindTheChildNode(App.inst.GoAIFlow, "Ai").gameObject.SetActive(false);
+                UnityFind.FindTheChildNode(App.inst.GoAIFlow, "Player").gameObject.SetActive(true);
+                UnityFind.FindTheChildNode(App.inst.GoAIFlow, "AIName").GetComponent<Text>().text = GameData.AIName;
+                UnityFind.FindTheChildNode(App.inst.GoAIFlow, "PalyerName").GetComponent<Text>().text = GameData.RandomName;
                 Debug.Log("人操作");
                 break;
             default:
@@ -67,7 +67,7 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
 
     public void updateClick(int x)
     {
-        UnityFind.FindTheChildNode(App.inst.GoAI_5, "Step").GetComponent<Text>().text = x.ToString();
+        UnityFind.FindTheChildNode(App.inst.GoAIFlow, "Step").GetComponent<Text>().text = x.ToString();
     }
 
     /// <summary>
@@ -78,22 +78,22 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
     {
 
         yield return new WaitForSeconds(0.5f);
-        getBlockGroup(getBolck, getBlockItems);
+        getBlockGroup(getBolck, blockGroups);
     }
 
     //通过父节点获取最下面子节点
-    public void getBlockGroup(GameObject gamobject, List<GameObject> getBlockItems)
+    public void getBlockGroup(GameObject parent, List<GameObject> blockGroups)
     {
-        getBlockItems.Clear();
-        for (int i = 0; i < gamobject.transform.childCount; i++)
+        blockGroups.Clear();
+        for (int i = 0; i < parent.transform.childCount; i++)
         {
-            if (gamobject.transform.GetChild(i).name.Contains("Group"))
+            if (parent.transform.GetChild(i).name.Contains("Group"))
             {
-                getBlockItems.Add(gamobject.transform.GetChild(i).gameObject);
+                blockGroups.Add(parent.transform.GetChild(i).gameObject);
             }
 
         }
-        Debug.Log(getBlockItems.Count + "获得的数量");
+        Debug.Log(blockGroups.Count + "获得的数量");
     }
     //是否开始游戏
     public void startGame()
@@ -116,10 +116,10 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
         switch (state)
         {
             case 0:
-                App.type = true;
+                App.aiTurn = true;
                 break;
             case 1:
-                App.type = true;
+                App.aiTurn = true;
                 DelayDo.DeleteDelayDo("aiClicks");
                 break;
             default:
@@ -144,7 +144,7 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
                 App.inst.effective = 0;
               
                 App.inst.state = 1;
-                App.type = true;
+                App.aiTurn = true;
                 Debug.Log("AI操作");
                 suspend.GetComponent<Text>().text = "玩家操作中.......";
                 suspendImage.SetActive(true);
@@ -153,7 +153,7 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
             case 1:
                 flowGet(1);
                 App.inst.state = 0;
-                App.type = false;
+                App.aiTurn = false;
                 App.inst.effective =0;
           
                 Debug.Log("Player操作");
@@ -182,9 +182,9 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
     {
         DelayDo.DeleteDelayDo("aiClicks");
         setGameObjects();
-        getBlockItemFunction(getBlockItem);
-        i = 0;
-        s = 0;
+        getBlockItemFunction(blockItems);
+        itemIdx = 0;
+        clickCnt = 0;
         DelayDo.DelayDoWithTime("aiClicks", aiClicks, 0.1f);
     }
     //消除
@@ -194,47 +194,47 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
         {
             return;
         }
-        if (s > 4)
+        if (clickCnt > 4)
         {
-            Debug.Log("消除的数量" + i);
+            Debug.Log("消除的数量" + itemIdx);
             return;
         }
-        if (i >= getBlockItem.Count)
+        if (itemIdx >= blockItems.Count)
         {
             return;
         }
         //添加判断
-        if (getBlockItem[i] != null)
+        if (blockItems[itemIdx] != null)
         {
-            getBlockItem[i].GetComponent<Block>().AIClick();
-            i++;
-            s++;
+            blockItems[itemIdx].GetComponent<Block>().AIClick();
+            itemIdx++;
+            clickCnt++;
         }
         else
         {
-            i++;
+            itemIdx++;
             Debug.Log("当前的对象是null");
         }
         DelayDo.DelayDoWithTime("aiClicks", aiClicks, 2);
-        Debug.Log(i + "ss" + s);
+        Debug.Log(itemIdx + "ss" + clickCnt);
     }
 
-    public void getBlockItemFunction(List<GameObject> getBlockItem)
+    public void getBlockItemFunction(List<GameObject> blockItems)
     {
 
-        getBlockGroup(getBolck, getBlockItems);
-        getBlockItem.Clear();
-        i = 0;
-        foreach (var item in getBlockItems)
+        getBlockGroup(getBolck, blockGroups);
+        blockItems.Clear();
+        itemIdx = 0;
+        foreach (var item in blockGroups)
         {
             //在这个函数中增加最大获得数量
-            if (getBlockItem.Count >= 15) {
-                Debug.Log(getBlockItem.Count + "单个对象的数量");
+            if (blockItems.Count >= 15) {
+                Debug.Log(blockItems.Count + "单个对象的数量");
                 return;
             }
             for (int j = 0; j < item.transform.childCount; j++)
             {
-                getBlockItem.Add(item.transform.GetChild(j).gameObject);
+                blockItems.Add(item.transform.GetChild(j).gameObject);
             }
 
         }
@@ -243,10 +243,10 @@ public class PlayerAIRobot : AbsBehaviour<PlayerAIRobot>
     //给变量赋值
     public void setGameObjects()
     {
-        suspend = App.inst.GoAI_1;
-        suspendImages = App.inst.GoAI_2;
-        suspendImage = App.inst.GoAI_3;
-        getBolck = App.inst.GoAI_4;
+        suspend = App.inst.GoAISuspend;
+        suspendImages = App.inst.GoAISuspendImages;
+        suspendImage = App.inst.GoAISuspendImage;
+        getBolck = App.inst.GoAIBlockRoot;
     }
 
 }

@@ -13,8 +13,8 @@ public abstract class GameTest
     {
         PlayerPrefs.DeleteAll();
         GameData.UnlockSkin = null;
-        App.type = false;
-        App.suctype = false;
+        App.aiTurn = false;
+        App.backToRank = false;
     }
 
     protected static void Start(string scene)

@@ -167,7 +167,7 @@ public class JobTests : GameTest
     public void ChallengeIsWonWhenTheSixFallsOnTheAIsTurn()
     {
         Challenge();
-        Assert.True(App.type);
+        Assert.True(App.aiTurn);
         GameObject block = Host.Find("BlockRoot/*/Block");
         TapBlock();
         Assert.True(block != null);
@@ -190,7 +190,7 @@ public class JobTests : GameTest
         Challenge();
         Host.Wait(3.5f + 8.5f + 3.5f);
         Assert.Equal(0, App.inst.state);
-        Assert.False(App.type);
+        Assert.False(App.aiTurn);
         Host.Move("Six", -5f, 0f);
         Frame();
         Assert.Equal("挑战失败", Text("Canvas/Result/SucText"));

@@ -17,14 +17,14 @@ public class App : AbsBehaviour<App>
     private static int id;
     private static Transform currentTransform;
 
-    public static bool type = false;
-    public static bool suctype = false;
+    public static bool aiTurn = false;
+    public static bool backToRank = false;
 
-    private GameObject goAI_1;
-    private GameObject goAI_2;
-    private GameObject goAI_3;
-    private GameObject goAI_4;
-    private GameObject goAI_5;
+    private GameObject goAISuspend;
+    private GameObject goAISuspendImages;
+    private GameObject goAISuspendImage;
+    private GameObject goAIBlockRoot;
+    private GameObject goAIFlow;
 
     private static bool videotype = false ;//最后一刻判断
 
@@ -77,68 +77,68 @@ public class App : AbsBehaviour<App>
         }
     }
 
-    public GameObject GoAI_1
+    public GameObject GoAISuspend
     {
         get
         {
-            return goAI_1;
+            return goAISuspend;
         }
 
         set
         {
-            goAI_1 = value;
+            goAISuspend = value;
         }
     }
 
-    public GameObject GoAI_2
+    public GameObject GoAISuspendImages
     {
         get
         {
-            return goAI_2;
+            return goAISuspendImages;
         }
 
         set
         {
-            goAI_2 = value;
+            goAISuspendImages = value;
         }
     }
 
-    public GameObject GoAI_3
+    public GameObject GoAISuspendImage
     {
         get
         {
-            return goAI_3;
+            return goAISuspendImage;
         }
 
         set
         {
-            goAI_3 = value;
+            goAISuspendImage = value;
         }
     }
 
-    public GameObject GoAI_4
+    public GameObject GoAIBlockRoot
     {
         get
         {
-            return goAI_4;
+            return goAIBlockRoot;
         }
 
         set
         {
-            goAI_4 = value;
+            goAIBlockRoot = value;
         }
     }
 
-    public GameObject GoAI_5
+    public GameObject GoAIFlow
     {
         get
         {
-            return goAI_5;
+            return goAIFlow;
         }
 
         set
         {
-            goAI_5 = value;
+            goAIFlow = value;
         }
     }
 

@@ -42,13 +42,13 @@ public class Block : AbsBehaviour<Block>
     }
     void OnMouseDown()
     {
-        Debug.Log("Player鼠标点击" + App.type);
+        Debug.Log("Player鼠标点击" + App.aiTurn);
         //如果暂停游戏，调回
         if (GameData.IsPaused)
         {
             return;
         }
-        if (App.type == true)
+        if (App.aiTurn == true)
         {
             return;
         }
@@ -108,13 +108,13 @@ public class Block : AbsBehaviour<Block>
     }
     public void AIClick()
     {
-        Debug.Log("AI鼠标点击" + App.type);
+        Debug.Log("AI鼠标点击" + App.aiTurn);
         //如果暂停游戏，调回
         if (GameData.IsPaused)
         {
             return;
         }
-        if (App.type == false)
+        if (App.aiTurn == false)
         {
             return;
         }

@@ -270,7 +270,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
     public void openScence()
     {
         GameData.Level = 0;
-        App.suctype = false;
+        App.backToRank = false;
         App.inst.gameovers = false;
         Assets.Plugins.JSDataSDK.JSData.inst.StartCustom(GameData.Level.ToString());
 

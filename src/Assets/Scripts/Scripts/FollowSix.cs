@@ -112,7 +112,7 @@ public class FollowSix : MonoBehaviour {
     public void Back()
     {
 		App.inst.effective=0;
-		App.type = false;
+		App.aiTurn = false;
         if (GameData.OnGameOver != null)
         {
             GameData.OnGameOver();
@@ -121,8 +121,8 @@ public class FollowSix : MonoBehaviour {
 	public void Backs()
 	{
 		App.inst.effective=0;
-		App.type = false;
-		App.suctype=true;
+		App.aiTurn = false;
+		App.backToRank=true;
 		if (GameData.OnGameOver != null)
 		{
 			GameData.OnGameOver();
@@ -147,7 +147,7 @@ public class FollowSix : MonoBehaviour {
 	public void Restart()
 	{
 		App.inst.effective=0;
-		App.type = false;
+		App.aiTurn = false;
 		SceneManager.LoadScene("scene_playAI");
 		Debug.Log ("重新开始");
 	}
