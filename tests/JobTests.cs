@@ -58,7 +58,7 @@ public class JobTests : GameTest
     [Fact]
     public void EndlessModeScoresPicksStarsAndEndsOffTheSide()
     {
-        GameData.Tages = 4;
+        GameData.GameOverCount = 4;
         StartEndless();
         Assert.Equal("scene_play", Engine.Scene);
         TapBlock();
@@ -76,7 +76,7 @@ public class JobTests : GameTest
             Frame();
         });
         Assert.Equal(0f, Camera.main.backgroundColor.r);
-        Assert.Equal(5, GameData.Tages);
+        Assert.Equal(5, GameData.GameOverCount);
         Assert.Contains("sdk showappstore", output);
         Assert.Contains("sdk showInterstit", output);
         Assert.Contains("JSData Fail 失败 0", output);

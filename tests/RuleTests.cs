@@ -52,7 +52,7 @@ public class RuleTests : GameTest
     [Fact]
     public void RankListAtRankThreeShowsThePlayerAmongTheTopFive()
     {
-        GameData.Types = 1;
+        GameData.Launched = 1;
         GameData.RankNumber = 3;
         GameData.RandomName = "我";
         Start("menu_main");

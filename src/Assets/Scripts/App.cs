@@ -145,11 +145,11 @@ public class App : AbsBehaviour<App>
     void Awake()
     {
         //-------------修改排名，已经搞定-------
-        if(GameData.Types == 0)
+        if(GameData.Launched == 0)
         {
             GameData.RankNumber = 3000;
             GameData.RandomName = names[UnityEngine.Random.Range(0, 30)];
-            GameData.Types = 1;
+            GameData.Launched = 1;
             Debug.Log("只进入一次，除非卸载游戏");
         }
         Debug.Log("存储的排名" + GameData.RankNumber.ToString());

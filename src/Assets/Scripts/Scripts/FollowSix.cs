@@ -19,8 +19,8 @@ public class FollowSix : MonoBehaviour {
         Transform inside = this.Six.Find("f");
         SpriteRenderer floor_sr = floor.GetComponent<SpriteRenderer>();
         SpriteRenderer inside_sr = inside.GetComponent<SpriteRenderer>();
-        floor_sr.sprite = GameData.SixBackSpite;
-        inside_sr.sprite = GameData.SixFrontSpite;
+        floor_sr.sprite = GameData.SixBackSprite;
+        inside_sr.sprite = GameData.SixFrontSprite;
         floor_sr.color = GameData.SixBackColor;
         inside_sr.color = GameData.SixFrontColor;
         dis = Six.position.y - transform.position.y;
@@ -63,9 +63,9 @@ public class FollowSix : MonoBehaviour {
 	}
     IEnumerator gameOver()
     {
-		GameData.Tages += 1;
-        Debug.Log("GameOver"+ App.inst.state+"dddd"+ GameData.Tages+"ddd"+  PlayerAIRobot.pattern+"有效次数"+ App.inst.effective);
-		if (GameData.Tages == 5 ) {
+		GameData.GameOverCount += 1;
+        Debug.Log("GameOver"+ App.inst.state+"dddd"+ GameData.GameOverCount+"ddd"+  PlayerAIRobot.pattern+"有效次数"+ App.inst.effective);
+		if (GameData.GameOverCount == 5 ) {
 			Debug.Log ("调用评分机制");
             sdk.Instance.showappstore ();
 		}

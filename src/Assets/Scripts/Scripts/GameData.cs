@@ -15,8 +15,8 @@ public class GameData {
 
     public static bool IsPaused;
 
-    public static Sprite SixFrontSpite;
-    public static Sprite SixBackSpite;
+    public static Sprite SixFrontSprite;
+    public static Sprite SixBackSprite;
     public static Color SixFrontColor;
     public static Color SixBackColor;
     public static int curSixSkinId;
@@ -62,12 +62,12 @@ public class GameData {
         get { return PlayerPrefs.GetString("randomname","无状态"); }
         set { PlayerPrefs.SetString("randomname", value); }
     }
-	public static int Tages
+	public static int GameOverCount
 	{
 		get{ return PlayerPrefs.GetInt("tages",0);}
 		set{ PlayerPrefs.SetInt("tages",value);}
 	}
-	public static int Types
+	public static int Launched
 	{
 		get{ return PlayerPrefs.GetInt("types",0);}
 		set{ PlayerPrefs.SetInt("types",value);}
@@ -237,9 +237,9 @@ public class GameData {
     {
         curSixSkinId = PlayerPrefs.GetInt("skin_id", 0);
         string sptpath = PlayerPrefs.GetString("six_front_spt", "spt/skin_00");
-        SixFrontSpite = Resources.Load<Sprite>(sptpath);
+        SixFrontSprite = Resources.Load<Sprite>(sptpath);
         sptpath = PlayerPrefs.GetString("six_back_spt", "spt/five");
-        SixBackSpite = Resources.Load<Sprite>(sptpath);
+        SixBackSprite = Resources.Load<Sprite>(sptpath);
         SixFrontColor = GetColor("six_color_front", "48|219|206");
         SixBackColor = GetColor("six_color_back", "68|102|227");
     }
@@ -247,10 +247,10 @@ public class GameData {
     public static void SaveCurSkin(SkinSix skin)
     {
         PlayerPrefs.SetInt("skin_id", skin.id);
-        SixFrontSpite = skin.inside.sprite;
-        SixBackSpite = skin.bord.sprite;
-        PlayerPrefs.SetString("six_front_spt", "spt/" + SixFrontSpite.name);
-        PlayerPrefs.SetString("six_back_spt", "spt/" + SixBackSpite.name);
+        SixFrontSprite = skin.inside.sprite;
+        SixBackSprite = skin.bord.sprite;
+        PlayerPrefs.SetString("six_front_spt", "spt/" + SixFrontSprite.name);
+        PlayerPrefs.SetString("six_back_spt", "spt/" + SixBackSprite.name);
         SetColor("six_color_front", skin.inside.color);
         SetColor("six_color_back", skin.bord.color);
     }
