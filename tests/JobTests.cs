@@ -156,7 +156,7 @@ public class JobTests : GameTest
         Host.Click("Canvas/rankUI/Challenge/challenge5/RankBtn", "RankListManager.openScence");
         Host.Wait(1f);
         Assert.Equal("scene_playAI", Engine.Scene);
-        Assert.Equal(2999, GameData.AIScore);
+        Assert.Equal(2999, GameData.AIRank);
         for (int i = 0; i < 5; i++)
         {
             TapBlock();

@@ -148,7 +148,7 @@ public class App : AbsBehaviour<App>
         if(GameData.Launched == 0)
         {
             GameData.RankNumber = 3000;
-            GameData.RandomName = names[UnityEngine.Random.Range(0, 30)];
+            GameData.RandomName = names[UnityEngine.Random.Range(0, names.Length)];
             GameData.Launched = 1;
             Debug.Log("只进入一次，除非卸载游戏");
         }

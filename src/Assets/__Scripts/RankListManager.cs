@@ -13,8 +13,8 @@ public class RankListManager : AbsBehaviour<RankListManager>
     public GameObject TextPlayerChallenge;
     List<GameObject> rankTopList = new List<GameObject>();
     List<GameObject> challengeList = new List<GameObject>();
-    static List<string> name1 = new List<string>();
-    static List<string> name2 = new List<string>();
+    static List<string> topNames = new List<string>();
+    static List<string> otherNames = new List<string>();
     int i;
 
     private string[] names = new string[]{ "丿残绝...","丿绝风..","丿绝影神...","绩溪、神","萧【LAFE ","丿凌峰灬飞雪","冰蓝水蜜桃", "紫月幽魔灵","东破风、】","星期八","一生有你","杰伦66","疾风","魔女","哈哈镜","莣忧草","DNF","CF","UZI","狂小狗","瓜皮中单","Faker","ClearLo","家族","LO","dddd","DDD","FDFV","HIZ","L诶Me","墨以安√","浅时光","凉城空","久不遇","孤独症","麦兜猪","犯小贱","孤枕人","半支烟","贪睡虫zZZ","绝版货","哇！吃货",
@@ -108,17 +108,17 @@ public class RankListManager : AbsBehaviour<RankListManager>
     public void getRandom()
     {
         Debug.Log(names.Length);
-        name1.Clear();
-        name2.Clear();
+        topNames.Clear();
+        otherNames.Clear();
         int[] list1 =  getRandoms(5,0,15);
-        int[] list2 = getRandoms(5, 16,111);
+        int[] list2 = getRandoms(5, 16, names.Length);
         for (int i = 0; i < list1.Length; i++)
         {
-            name1.Add(names[list1[i]]);
+            topNames.Add(names[list1[i]]);
         }
         for (int i = 0; i < list2.Length; i++)
         {
-            name2.Add(names[list2[i]]);
+            otherNames.Add(names[list2[i]]);
         }
     }
 
@@ -201,7 +201,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                     }
                     else
                     {
-                        UnityFind.FindTheChildNode(rankTopListItem, "PlayerName").GetComponent<Text>().text = name1[i-1];
+                        UnityFind.FindTheChildNode(rankTopListItem, "PlayerName").GetComponent<Text>().text = topNames[i-1];
                     }
                 
                 }
@@ -236,22 +236,22 @@ public class RankListManager : AbsBehaviour<RankListManager>
                         }
                         if(GameData.RankNumber <= 6)
                         {
-                            UnityFind.FindTheChildNode(challengeItem, "PlayerName").GetComponent<Text>().text = name1[i-1];
+                            UnityFind.FindTheChildNode(challengeItem, "PlayerName").GetComponent<Text>().text = topNames[i-1];
                         }else if(GameData.RankNumber>6 && GameData.RankNumber <= 10)
                         {
                             int lianxu = 5 - m;
                             if(i <= lianxu)
                             {
-                                UnityFind.FindTheChildNode(challengeItem, "PlayerName").GetComponent<Text>().text = name1[rankScord2-1];
+                                UnityFind.FindTheChildNode(challengeItem, "PlayerName").GetComponent<Text>().text = topNames[rankScord2-1];
                             }
                             else
                             {
-                                UnityFind.FindTheChildNode(challengeItem, "PlayerName").GetComponent<Text>().text = name2[i-1];
+                                UnityFind.FindTheChildNode(challengeItem, "PlayerName").GetComponent<Text>().text = otherNames[i-1];
                             }
                         }
                         else
                         {
-                            UnityFind.FindTheChildNode(challengeItem, "PlayerName").GetComponent<Text>().text = name2[i-1];
+                            UnityFind.FindTheChildNode(challengeItem, "PlayerName").GetComponent<Text>().text = otherNames[i-1];
                         }
                     }
                 }
@@ -275,13 +275,13 @@ public class RankListManager : AbsBehaviour<RankListManager>
         Assets.Plugins.JSDataSDK.JSData.inst.StartCustom(GameData.Level.ToString());
 
         PlayerAIRobot.pattern = "PlayerAI";
-        Transform del = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.transform.parent;
+        Transform row = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.transform.parent;
 
-        int i = int.Parse(UnityFind.FindTheChildNode(del.gameObject, "RankName").GetComponent<Text>().text);
+        int rank = int.Parse(UnityFind.FindTheChildNode(row.gameObject, "RankName").GetComponent<Text>().text);
 
-        Debug.Log(UnityFind.FindTheChildNode(del.gameObject, "PlayerName").GetComponent<Text>().text  + "当前机器人名称" + i);
-        GameData.AIName = UnityFind.FindTheChildNode(del.gameObject, "PlayerName").GetComponent<Text>().text;
-        GameData.AIScore = i;
+        Debug.Log(UnityFind.FindTheChildNode(row.gameObject, "PlayerName").GetComponent<Text>().text  + "当前机器人名称" + rank);
+        GameData.AIName = UnityFind.FindTheChildNode(row.gameObject, "PlayerName").GetComponent<Text>().text;
+        GameData.AIRank = rank;
 
         UnityEngine.SceneManagement.SceneManager.LoadScene("scene_playAI");
         

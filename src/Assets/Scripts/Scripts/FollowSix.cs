@@ -84,7 +84,7 @@ public class FollowSix : MonoBehaviour {
 			App.inst.effective=0;
 		}
 		if (App.inst.state == 1 && PlayerAIRobot.pattern == "PlayerAI") {
-            GameData.RankNumber = GameData.AIScore;
+            GameData.RankNumber = GameData.AIRank;
 			gos.SetActive (true);
 			UnityFind.FindTheChildNode(gos,"SucText").GetComponent<Text> ().text = "挑战成功";
 			UnityFind.FindTheChildNode(gos,"Again").gameObject.SetActive(false);

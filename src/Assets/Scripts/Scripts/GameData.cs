@@ -48,7 +48,7 @@ public class GameData {
 		get{return  PlayerPrefs.GetString ("ainame","AI");}
 		set{ PlayerPrefs.SetString ("ainame",value);}
 	}
-	public static int AIScore{
+	public static int AIRank{
 		get{return PlayerPrefs.GetInt ("aiscore",0) ; }
 		set{ PlayerPrefs.SetInt ("aiscore",value);}
 	}
