@@ -51,11 +51,11 @@ public class BlockRoot : MonoBehaviour {
     }
     private Color bColor()
     {
-        return Color.HSVToRGB((float)coloridx / 200f, 0.618f, 1f);
+        return Color.HSVToRGB(coloridx / 200f, 0.618f, 1f);
     }
     private Color fColor()
     {
-        return Color.HSVToRGB((float)coloridx / 200f, 1f, 0.8f);
+        return Color.HSVToRGB(coloridx / 200f, 1f, 0.8f);
 
     }
     private void OnEnable()

@@ -175,8 +175,7 @@ public class GameData {
             {
                 try
                 {
-                    int isu = int.Parse(strs[i]);
-                    UnlockSkin.Add(isu, true);
+                    UnlockSkin.Add(int.Parse(strs[i]), true);
                 }
                 catch(System.Exception e)
                 {
@@ -201,7 +200,6 @@ public class GameData {
 
     public static Color GetColor(string key, string defaultColor="255|255|255")
     {
-        Color res = Color.red;
         string c = PlayerPrefs.GetString(key, defaultColor);
         string[] strs = c.Split('|');
         if(strs.Length != 3)
@@ -214,16 +212,14 @@ public class GameData {
         {
             try
             {
-                int p = int.Parse(strs[i]);
-                cs[i] = p;
+                cs[i] = int.Parse(strs[i]);
             }catch(System.Exception e)
             {
                 Debug.LogError(key + "  " + e);
             }
         }
 
-        res = new Color(cs[0] / 255f, cs[1] / 255f, cs[2] / 255f);
-        return res;
+        return new Color(cs[0] / 255f, cs[1] / 255f, cs[2] / 255f);
     }
 
     public static void SetColor(string key, Color c)
