@@ -45,9 +45,9 @@ public class LevelsMgr : MonoBehaviour
         }
         TextAsset ta = Resources.Load<TextAsset>(idx.ToString());
         if (System.IO.File.Exists(path + "/10" + i + ".txt")) System.IO.File.Delete(path + "/10" + i + ".txt");
-        FileStream fileStream1 = System.IO.File.Open(path + "/10" + i + ".txt", FileMode.CreateNew);
-        fileStream1.Write(ta.bytes, 0, ta.bytes.Length);
-        fileStream1.Close();
+        FileStream fileStream = System.IO.File.Open(path + "/10" + i + ".txt", FileMode.CreateNew);
+        fileStream.Write(ta.bytes, 0, ta.bytes.Length);
+        fileStream.Close();
     }
     public void ToLevel(Transform trans)
     {

@@ -48,10 +48,10 @@ public class MakeLevel : MonoBehaviour
         }
         //写入文件
         string filepath = "./Assets/Resources/" + lv + ".txt";
-        FileStream fileStream1 = System.IO.File.Open(filepath, FileMode.Create);
+        FileStream fileStream = System.IO.File.Open(filepath, FileMode.Create);
         Byte[] byteArray = System.Text.Encoding.Default.GetBytes(str);
-        fileStream1.Write(byteArray, 0, byteArray.Length);
-        fileStream1.Close();
+        fileStream.Write(byteArray, 0, byteArray.Length);
+        fileStream.Close();
     }
 
 }

@@ -287,9 +287,9 @@ public class RankListManager : AbsBehaviour<RankListManager>
         
         
     }
-    public void setPaiM(GameObject go,int x,Text text,int z)
+    public void setPaiM(GameObject go,int rank,Text text,int z)
     {
-        if(x == 1)
+        if(rank == 1)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/wz", typeof(Sprite)) as Sprite;
@@ -299,7 +299,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
             }
         }
 
-        if(x>=2 && x<= 50)
+        if(rank>=2 && rank<= 50)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/ds", typeof(Sprite)) as Sprite;
@@ -308,7 +308,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "超凡大师";
             }
         }
-        if (x >= 51 && x <= 100)
+        if (rank >= 51 && rank <= 100)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/zs", typeof(Sprite)) as Sprite;
@@ -317,7 +317,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "钻石 I";
             }
         }
-        if (x >= 101 && x <= 300)
+        if (rank >= 101 && rank <= 300)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/zs", typeof(Sprite)) as Sprite;
@@ -326,7 +326,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "钻石 II";
             }
         }
-        if (x >= 301 && x <= 600)
+        if (rank >= 301 && rank <= 600)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/zs", typeof(Sprite)) as Sprite;
@@ -335,7 +335,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "钻石 III";
             }
         }
-        if (x >= 601 && x <= 1000)
+        if (rank >= 601 && rank <= 1000)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/zs", typeof(Sprite)) as Sprite;
@@ -344,7 +344,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "钻石 IV";
             }
         }
-        if (x >= 1001 && x <= 1200)
+        if (rank >= 1001 && rank <= 1200)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/bj", typeof(Sprite)) as Sprite;
@@ -353,7 +353,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "铂金 I";
             }
         }
-        if (x >= 1201 && x <= 1400)
+        if (rank >= 1201 && rank <= 1400)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/bj", typeof(Sprite)) as Sprite;
@@ -362,7 +362,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "铂金 II";
             }
         }
-        if (x >= 1401 && x <= 1600)
+        if (rank >= 1401 && rank <= 1600)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/bj", typeof(Sprite)) as Sprite;
@@ -371,7 +371,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "铂金 III";
             }
         }
-        if (x >= 1601 && x <= 1800)
+        if (rank >= 1601 && rank <= 1800)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/hj", typeof(Sprite)) as Sprite;
@@ -380,7 +380,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "黄金 I";
             }
         }
-        if (x >= 1801 && x <= 2000)
+        if (rank >= 1801 && rank <= 2000)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/hj", typeof(Sprite)) as Sprite;
@@ -389,7 +389,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "黄金 II";
             }
         }
-        if (x >= 2001 && x <= 2200)
+        if (rank >= 2001 && rank <= 2200)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/hj", typeof(Sprite)) as Sprite;
@@ -398,7 +398,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "黄金 III";
             }
         }
-        if (x >= 2201 && x <= 2400)
+        if (rank >= 2201 && rank <= 2400)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/by", typeof(Sprite)) as Sprite;
@@ -407,7 +407,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "白银 I";
             }
         }
-        if (x >= 2401 && x <= 2600)
+        if (rank >= 2401 && rank <= 2600)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/by", typeof(Sprite)) as Sprite;
@@ -416,7 +416,7 @@ public class RankListManager : AbsBehaviour<RankListManager>
                 text.text = "白银 II";
             }
         }
-        if (x >= 2601 && x <= 3000)
+        if (rank >= 2601 && rank <= 3000)
         {
             Image rankImage = UnityFind.FindTheChildNode(go, "RankImage").GetComponent<Image>();
             rankImage.overrideSprite = Resources.Load("spt/by", typeof(Sprite)) as Sprite;

@@ -21,8 +21,8 @@ public class BlockRoot : MonoBehaviour {
     private int coloridx = 0;
     private int idx = 0;
 	//文件数据包情况
-	private string[] gps;
-	private bool addedBoottom;
+	private string[] groupNames;
+	private bool addedBottom;
 	private bool[] showedStar;
     // Use this for initialization
     void Awake()
@@ -35,12 +35,12 @@ public class BlockRoot : MonoBehaviour {
 			byte[] res = new byte[Filedata.Length];
 			Filedata.Read (res, 0, res.Length);
 			Filedata.Close ();
-			gps = System.Text.Encoding.Default.GetString (res).Split (';');
-			maxidx = gps.Length - 1;
+			groupNames = System.Text.Encoding.Default.GetString (res).Split (';');
+			maxidx = groupNames.Length - 1;
 		} else if (GameData.Level > 0) {
 			TextAsset txt = Resources.Load<TextAsset> (GameData.Level.ToString ());
-			gps = System.Text.Encoding.Default.GetString (txt.bytes).Split (';');
-			maxidx = gps.Length - 1;
+			groupNames = System.Text.Encoding.Default.GetString (txt.bytes).Split (';');
+			maxidx = groupNames.Length - 1;
 		} else {
 			GameData.Score = 0;
 		}
@@ -90,7 +90,7 @@ public class BlockRoot : MonoBehaviour {
 			g = Instantiate<Transform> (Groups [Random.Range (0, Groups.Length)]);
 		} else {
 			foreach (Transform t in Groups) {
-				if (t.name == gps [idx]) {							
+				if (t.name == groupNames [idx]) {							
 					g = Instantiate<Transform> (t);
 					idx++;
 					break;
@@ -195,13 +195,13 @@ public class BlockRoot : MonoBehaviour {
         {
                 addGroup();
         }
-        if (idx == maxidx && !addedBoottom)
+        if (idx == maxidx && !addedBottom)
         {			
                 addGroup();
                 Transform bo = Instantiate<Transform>(this.Bottom);
                 bo.parent = this.transform;
                 bo.position = bo.position + (new Vector3(0, lastY, 0));
-				addedBoottom = true;           
+				addedBottom = true;           
         }
     }
 }
